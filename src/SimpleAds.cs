@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SimpleAds : MonoBehaviour
+{
+
+    // Use this for initialization
+    private void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+
+    }
+}
