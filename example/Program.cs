@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -142,6 +143,6 @@ public static class Program
             output.WriteLine(FormattableString.Invariant($"  fish {fish.transform.position} velocity {fish.GetComponent<Rigidbody2D>().velocity} tilt {Math.Atan2(r.z, r.w) * 360 / Math.PI:0} colour {fish.GetComponent<SpriteRenderer>().color}{(fish.isDead ? " dead" : "")}, flaps {fish.GetComponent<AudioSource>().playCount}"));
             output.WriteLine($"  pipes {string.Join(" ", Object.FindObjectsOfType<Pipe>().Select(p => p.transform.position))} colour {Object.FindObjectOfType<PipePool>().pipeup.color}");
         }
-        output.WriteLine(FormattableString.Invariant($"  volume {AudioListener.volume:0.##}"));
+        output.WriteLine(FormattableString.Invariant($"  volume {AudioListener.volume:0.##}, ads shown: {string.Join(" ", Advertisement.shown)}"));
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 public class AdManager : MonoBehaviour
 {
@@ -13,7 +14,7 @@ public class AdManager : MonoBehaviour
 
     public void ShowUnityAd(string placementId, bool enableCallback)
     {
-
+        Advertisement.Show(placementId);
     }
 
     private void Update()
