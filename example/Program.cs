@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -16,12 +15,6 @@ public static class Program
 {
     // The objects that the scripts show and hide.
     static readonly List<GameObject> toggled = new List<GameObject>();
-
-    public static void Main()
-    {
-        Register();
-        Run(Console.In, Console.Out);
-    }
 
     public static void Register()
     {
@@ -86,8 +79,8 @@ public static class Program
     static GameObject Toggled(string name, bool shown)
     {
         toggled.Add(new GameObject(name));
-        toggled.Last().SetActive(shown);
-        return toggled.Last();
+        toggled[^1].SetActive(shown);
+        return toggled[^1];
     }
 
     static T Body<T>(string name, float x, float y, float width, float height, float gravityScale) where T : MonoBehaviour, new()
@@ -98,51 +91,59 @@ public static class Program
         return body.gameObject.AddComponent<T>();
     }
 
-    public static void Run(TextReader input, TextWriter output)
+    public static void Main()
     {
-        Host.running = true;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Register();
         SceneManager.LoadScene(0);
-        Status(output);
-        for (string line; Host.running && (line = input.ReadLine()) != null;)
+        Status();
+        for (string line; Host.running && (line = Console.ReadLine()) != null;)
         {
-            var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
+            var w = line.Split(' ');
             if (line == "click")
                 Host.Frame(click: true);
-            else if (w[0] == "wait" && int.TryParse(w[1], out int frames) && w.Length == 3)
+            else if (w[0] == "wait" && w.Length == 2 && int.TryParse(w[1], out int frames))
                 while (frames-- > 0)
                     Host.Frame();
-            else if (w[0] == "volume" && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float v) && w.Length == 3)
-                Object.FindObjectOfType<Slider>().value = v;
-            else if (w.Length != 2 || !Button(w[0]))
+            else if (w[0] == "volume" && w.Length == 2 && float.TryParse(w[1], out float v))
             {
-                output.WriteLine("unknown command: " + line);
+                var slider = Object.FindObjectOfType<Slider>();
+                slider.value = v;
+                slider.onValueChanged();
+            }
+            else if (w.Length > 1 || !Button(line))
+            {
+                Console.WriteLine("unknown command: " + line);
                 continue;
             }
-            Status(output);
+            Status();
         }
     }
 
     // A UI button: the public method of that name on the first of the scene's behaviours that has one.
     static bool Button(string name)
     {
-        var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
-        var b = Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(name, flags, Type.EmptyTypes) != null);
-        b?.GetType().GetMethod(name).Invoke(b, null);
-        return b is not null;
+        foreach (var b in Object.FindObjectsOfType<MonoBehaviour>())
+            if (b.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes) is MethodInfo m)
+            {
+                m.Invoke(b, null);
+                return true;
+            }
+        return false;
     }
 
     // What the screen would show.
-    static void Status(TextWriter output)
+    static void Status()
     {
-        output.WriteLine($"scene {SceneManager.GetActiveScene().buildIndex}: " + string.Join(", ", Object.FindObjectsOfType<Text>().Select(t => $"{t.gameObject.name} \"{t.text}\"")));
-        output.WriteLine("  shown: " + string.Join(" ", toggled.Where(o => o.activeSelf).Select(o => o.name)));
+        Console.WriteLine($"scene {SceneManager.GetActiveScene().buildIndex}: " + string.Join(", ", Object.FindObjectsOfType<Text>().Select(t => $"{t.gameObject.name} \"{t.text}\"")));
+        Console.WriteLine("  shown: " + string.Join(" ", toggled.Where(o => o.activeSelf).Select(o => o.name)));
         var fish = Object.FindObjectOfType<Fish>();
         if (fish != null)
         {
             var r = fish.transform.rotation;
-            output.WriteLine(FormattableString.Invariant($"  fish {fish.transform.position} velocity {fish.GetComponent<Rigidbody2D>().velocity} tilt {Math.Atan2(r.z, r.w) * 360 / Math.PI:0} colour {fish.GetComponent<SpriteRenderer>().color}{(fish.isDead ? " dead" : "")}, flaps {fish.GetComponent<AudioSource>().playCount}"));
-            output.WriteLine($"  pipes {string.Join(" ", Object.FindObjectsOfType<Pipe>().Select(p => p.transform.position))} colour {Object.FindObjectOfType<PipePool>().pipeup.color}");
+            Console.WriteLine($"  fish {fish.transform.position} velocity {fish.GetComponent<Rigidbody2D>().velocity} tilt {Math.Atan2(r.z, r.w) * 360 / Math.PI:0} colour {fish.GetComponent<SpriteRenderer>().color}{(fish.isDead ? " dead" : "")}, flaps {fish.GetComponent<AudioSource>().playCount}");
+            Console.WriteLine($"  pipes {string.Join(" ", Object.FindObjectsOfType<Pipe>().Select(p => p.transform.position))} colour {Object.FindObjectOfType<PipePool>().pipeup.color}");
         }
-        output.WriteLine(FormattableString.Invariant($"  volume {AudioListener.volume:0.##}, ads shown: {string.Join(" ", Advertisement.shown)}"));
+        Console.WriteLine($"  volume {AudioListener.volume:0.##}, ads shown: {string.Join(" ", Advertisement.shown)}");
     }
 }

@@ -107,7 +107,7 @@ namespace UnityEngine
             Input.pressed = click;
             Physics2D.Step();
             StartNew();
-            foreach (var b in Active())
+            foreach (var b in Active<MonoBehaviour>())
                 if (b != null)
                     Send(b, "Update");
             GameObject.scene.RemoveAll(g => g.destroyed);
@@ -116,14 +116,14 @@ namespace UnityEngine
 
         internal static void StartNew()
         {
-            foreach (var b in Active().Where(b => !b.started))
+            foreach (var b in Active<MonoBehaviour>().Where(b => !b.started))
             {
                 b.started = true;
                 Send(b, "Start");
             }
         }
 
-        static MonoBehaviour[] Active() => Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.gameObject.activeSelf).ToArray();
+        internal static T[] Active<T>() where T : Component => Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeSelf).ToArray();
 
         // By name to the behaviour's own methods, private ones too; the argument where the method takes one.
         internal static void Send(Component target, string message, object argument = null)
@@ -159,21 +159,17 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new Vector2(0, -9.81f);
         static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-        static readonly HashSet<GameObject> resting = new HashSet<GameObject>();
 
         internal static void Step()
         {
-            // A falling body rests on what it has hit.
-            foreach (var body in Object.FindObjectsOfType<Rigidbody2D>().Where(b => b.gravityScale == 0 || !resting.Contains(b.gameObject)))
+            foreach (var body in Host.Active<Rigidbody2D>())
             {
-                body.velocity += gravity * body.gravityScale * Time.deltaTime;
+                body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
                 body.transform.position += body.velocity * Time.deltaTime;
             }
-            var colliders = Object.FindObjectsOfType<BoxCollider2D>();
+            var colliders = Host.Active<BoxCollider2D>();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-            resting.Clear();
             for (int i = 0; i < colliders.Length; i++)
                 foreach (var b in colliders.Skip(i + 1))
                 {
@@ -182,8 +178,6 @@ namespace UnityEngine
                         continue;
                     now.Add((a, b));
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (!trigger)
-                        resting.UnionWith(new[] { a.gameObject, b.gameObject });
                     // Once per contact, to both objects.
                     if (!contacts.Contains((a, b)))
                         foreach (var (self, other) in new[] { (a, b), (b, a) })
@@ -203,7 +197,7 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float k) => new Vector2(a.x * k, a.y * k);
         public static Vector2 operator /(Vector2 a, float k) => new Vector2(a.x / k, a.y / k);
-        public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##})");
+        public override string ToString() => $"({x:0.##}, {y:0.##})";
     }
 
     public struct Quaternion
@@ -231,9 +225,9 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
-        public Color(float r, float g, float b, float a = 1) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
-        public override string ToString() => FormattableString.Invariant($"({r:0.##}, {g:0.##}, {b:0.##})");
+        public float r, g, b;
+        public Color(float r, float g, float b) => (this.r, this.g, this.b) = (r, g, b);
+        public override string ToString() => $"({r:0.##}, {g:0.##}, {b:0.##})";
     }
 
     public class SpriteRenderer : Component
@@ -256,7 +250,7 @@ namespace UnityEngine
     public static class Time
     {
         // One fixed step a frame.
-        public static float deltaTime => 0.02f;
+        public const float deltaTime = 0.02f;
     }
 
     public static class Input
@@ -302,5 +296,43 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
         public static void DeleteKey(string key) => Set(key, null);
         public static void DeleteAll() => Prefs().Keys.ToList().ForEach(DeleteKey);
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text = "";
+    }
+
+    public class Slider : Component
+    {
+        public float value = 1;
+        // Not the engine's API: the handlers the scene wires to the slider, which the host calls when it moves.
+        public System.Action onValueChanged;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public int buildIndex;
+    }
+
+    public static class SceneManager
+    {
+        static int active;
+        public static Scene GetActiveScene() => new Scene { buildIndex = active };
+
+        // Destroys the scene before, makes the new one (Awake as each behaviour is added), then starts it.
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            GameObject.scene.ForEach(Object.Destroy);
+            GameObject.scene.Clear();
+            Host.scenes[active = sceneBuildIndex]();
+            Host.StartNew();
+        }
     }
 }
