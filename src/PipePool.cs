@@ -30,7 +30,7 @@ public class PipePool : MonoBehaviour
         {
             // All pipes are created once, parked at objectPoolPosition, then moved rather than
             // re-instantiated.
-            pipes[i] = (GameObject)Instantiate(pipePrefabs, objectPoolPosition, Quaternion.identity);
+            pipes[i] = Instantiate(pipePrefabs, objectPoolPosition, Quaternion.identity);
         }
 
     }
